@@ -1,0 +1,14 @@
+/// <summary>
+/// センターエフェクトタイプ。
+/// </summary>
+public enum CenterEffectType
+{
+	/// <summary>
+	/// ゴール時。
+	/// </summary>
+	goal,
+    /// <summary>
+    /// 警告時。
+    /// </summary>
+    waring,
+}

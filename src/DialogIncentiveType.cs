@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// ダイアログインセンティブタイプ。
+/// </summary>
+public enum DialogIncentiveType
+{
+	/// <summary>
+	/// テスト。
+	/// </summary>
+	Test = 1,
+}

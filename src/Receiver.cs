@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Kept empty on purpose.
+/// </summary>
+public class Receiver
+{
+
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// テーマ。
+/// </summary>
+public enum Theme
+{
+	/// <summary>
+	/// 青テーマ。
+	/// </summary>
+	Blue,
+	/// <summary>
+	/// 緑テーマ。
+	/// </summary>
+	Green,
+	/// <summary>
+	/// 赤テーマ。
+	/// </summary>
+	Red,
+}
