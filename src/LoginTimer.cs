@@ -174,12 +174,6 @@ public class LoginTimer : MonoBehaviour
        null, /*Level10_Score*/
        null, /*Level11*/
        null, /*Level11_Score*/
-       null, /*Level12*/
-       null, /*Level12_Score*/
-       null, /*Level13*/
-       null, /*Level13_Score*/
-       null, /*Level14*/
-       null, /*Level14_Score*/
        null, /*LevelEx*/
        null, /*LevelEx_Score*/
        null,/*delta_normal*/

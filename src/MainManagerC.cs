@@ -82,7 +82,7 @@ public class MainManagerC : MainManagerBase
                         OnRegisterFinish(u1.userId);
                     }
 
-                    Cross.WebService.Service.UpdateUserDailyHistory();
+                    Cross.WebService.Service.UpdateUserDailyHistory(null, null, null);
                 }
             });
         };
@@ -186,7 +186,7 @@ public class MainManagerC : MainManagerBase
 
     }
 
-	private static System.Action<Main> adsJudgeCallback;
+	private static System.Action<Cross.WebService.Main> adsJudgeCallback;
     public static void Check()
     {
 		if (adsJudgeCallback == null) {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Linq;
+using DataTable;
 using UnityEngine.UI;
 
 /// <summary>
@@ -214,7 +215,7 @@ public class MyGameManager : MonoBehaviour {
     public void RetrunStageSelect()
     {
         // This call and the one in Retry differ only in the 0/1 argument before the play count.
-        Cross.WebService.Service.InsertCommonHistory(3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clearF ? 0 : 1, 0, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1));
+        Cross.WebService.Service.InsertCommonHistory(3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clearF ? 0 : 1, 0, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1), null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
 
         SoundManager.soundManager.BGMPlay(true, 0);
         Application.LoadLevel(1);
@@ -240,7 +241,7 @@ public class MyGameManager : MonoBehaviour {
 
     public void Retry()
     {
-        Cross.WebService.Service.InsertCommonHistory(3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clearF ? 0 : 1, 1, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1));
+        Cross.WebService.Service.InsertCommonHistory(3, Utility.GenerateId, null, null, MainManager.mainManager.nowStageNum + 1, clearF ? 0 : 1, 1, PrefsManager.LoadPlayCountNum(stageManager.nowStageNum + 1), null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
         Application.LoadLevel(2);
     }
 

@@ -346,7 +346,7 @@ public class ScreenShotButton : MonoBehaviour
     /// <summary>
     /// Cached so every call passes the same delegate instance to LoadMain.
     /// </summary>
-    private static System.Action<Main> urlCheckCallback;
+    private static System.Action<Cross.WebService.Main> urlCheckCallback;
     private void UrlCheck()
     {
         if (urlCheckCallback == null)

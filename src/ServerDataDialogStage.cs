@@ -1,5 +1,5 @@
 using UnityEngine;
-using Cross.WebService.DialogJsonObject;
+using static Cross.WebService.DialogJsonObject;
 using Cross.Android;
 
 public class ServerDataDialogStage : ServerDataDialogBase

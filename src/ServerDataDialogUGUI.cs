@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Cross.WebService.DialogJsonObject;
+using static Cross.WebService.DialogJsonObject;
 using Cross.Android;
 
 public class ServerDataDialogUGUI : ServerDataDialogBase

@@ -337,3 +337,28 @@ public class StageManager : MonoBehaviour
 
 
 }
+
+[System.Serializable]
+public class InfiniteStageMode
+{
+    public bool on;
+    public string InfiniteNowStageData = "00000000000";
+    public int infiniteCreatePrograss;
+}
+
+[System.Serializable]
+public class InfinitePatarnCreateMode
+{
+    public bool On;
+    public string[] nowStageData;
+    public int nowStageProgress;
+}
+
+[System.Serializable]
+public class PatarnStageMode
+{
+    public bool On;
+    public string[] nowStageData;
+    public int nowStageProgress;
+    public int nowEreaProgress;
+}

@@ -43,7 +43,7 @@ public class StageSelectManager : MonoBehaviour
             MainManager.mainManager.untilAllGetCoin ,
             0,
             0,
-            0
+            0, null, null, null
         );
     }
 

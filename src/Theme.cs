@@ -1,7 +1,7 @@
 /// <summary>
 /// テーマ。
 /// </summary>
-public enum Theme
+public enum ThemeColor
 {
 	/// <summary>
 	/// 青テーマ。

@@ -7,7 +7,7 @@ namespace Cross.WebService
     /// Response for the average score and failure rate; either value may be missing.
     /// </summary>
     [Serializable]
-    public class LoadHistoryCommon : UtilityJsonObject
+    public class LoadHistoryCommon : CommonJsonObject
     {
         public Status[] list;
         public class Status

@@ -7,7 +7,7 @@ namespace Cross.WebService
     /// One ranking row; int01 carries the combo value shown on the combo tab.
     /// </summary>
     [Serializable]
-    public class Ranking : UtilityJsonObject
+    public class Ranking : CommonJsonObject
     {
         public Status[] list;
         public class Status

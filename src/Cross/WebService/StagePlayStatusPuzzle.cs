@@ -53,7 +53,6 @@ public class StagePlayStatusPuzzle : StagePlayStatus
 				null,
 				null,
 				null,
-				null,
 				success, 
 				failure, 
 				@finally );
