@@ -96,6 +96,8 @@ public class ScreenShotButton : MonoBehaviour
             // capture.
             textureHeight = targetTexture.rectTransform.sizeDelta.y;
         }
+
+        UrlCheck();
     }
 
     // クリック
