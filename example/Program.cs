@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using GameServerStandIn;
 using UnityEngine;
 
@@ -19,20 +20,7 @@ public static class Program
             if (args[i] == "--data") data = args[i + 1];
             else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
         }
-        Application.DataFolder = data;
-        UnityEngine.Random.InitState(seed);
-
-        GameServer server = null;
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(Cross.JsonManager.ServerSetting)))
-        {
-            Directory.CreateDirectory(data);
-            server = new GameServer(stateFile: Path.Combine(data, "server.json"));
-            Environment.SetEnvironmentVariable(Cross.JsonManager.ServerSetting, server.Url);
-        }
-
-        Scenes.Register();
-        Host.LoadScene(0);
-        Host.RunSeconds(Settle);
+        GameServer server = Launch(data, seed);
         PrintScreen();
 
         string line;
@@ -49,7 +37,30 @@ public static class Program
         return 0;
     }
 
-    static void Run(string line)
+    /// <summary>
+    /// Sets the device's storage and the seed, starts the server stand-in unless the server setting names one, and
+    /// loads the bootstrap scene. Returns the stand-in it started, if any.
+    /// </summary>
+    public static GameServer Launch(string data, int seed)
+    {
+        Application.DataFolder = data;
+        UnityEngine.Random.InitState(seed);
+
+        GameServer server = null;
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(Cross.JsonManager.ServerSetting)))
+        {
+            Directory.CreateDirectory(data);
+            server = new GameServer(stateFile: Path.Combine(data, "server.json"));
+            Environment.SetEnvironmentVariable(Cross.JsonManager.ServerSetting, server.Url);
+        }
+
+        Scenes.Register();
+        Host.LoadScene(0);
+        Host.RunSeconds(Settle);
+        return server;
+    }
+
+    public static void Run(string line)
     {
         int space = line.IndexOf(' ');
         string command = space < 0 ? line : line.Substring(0, space);
@@ -83,12 +94,18 @@ public static class Program
         return go.activeInHierarchy && Math.Abs(scale.x) > 1e-3f && Math.Abs(scale.y) > 1e-3f;
     }
 
+    public static string Screen()
+    {
+        var screen = new StringBuilder("--- " + Host.LoadedLevelName + " ---\n");
+        foreach (UnityEngine.UI.Text text in Host.ActiveTexts())
+            if (text.text.Length > 0) screen.Append(text.name + ": " + text.text.Replace("\n", " | ") + "\n");
+        screen.Append("buttons: " + string.Join(" ", Scenes.Buttons.Where(b => Visible(b.Object)).Select(b => b.Name).Distinct()) + "\n");
+        return screen.ToString();
+    }
+
     static void PrintScreen()
     {
-        Console.WriteLine("--- " + Host.LoadedLevelName + " ---");
-        foreach (UnityEngine.UI.Text text in Host.ActiveTexts())
-            if (text.text.Length > 0) Console.WriteLine(text.name + ": " + text.text.Replace("\n", " | "));
-        Console.WriteLine("buttons: " + string.Join(" ", Scenes.Buttons.Where(b => Visible(b.Object)).Select(b => b.Name).Distinct()));
+        Console.Write(Screen());
         Console.Out.Flush();
     }
 }
