@@ -13,7 +13,7 @@ public class FeatureTests
     static string StageSelectWithRanking()
     {
         PrefsManager.SavePlayCountNum(1);
-        Host.LoadScene(1);
+        Game.Load(1);
         Host.RunSeconds(1f);
         return Game.Press("ranking");
     }
@@ -74,7 +74,7 @@ public class FeatureTests
     [Fact]
     public void RateAndPlusOpenTheStoreLinks()
     {
-        Host.LoadScene(3);
+        Game.Load(3);
         string log = Game.Log(() => { Game.Press("rate"); Game.Press("plus"); });
 
         Assert.Contains("OpenURL market://details?id=", log);

@@ -59,11 +59,16 @@ public static class Game
         return Program.Screen();
     }
 
+    public static void Load(int scene)
+    {
+        Host.LoadScene(scene);
+    }
+
     /// <summary>Opens stage number as the stage select's button does once the first play is past.</summary>
     public static MyGameManager Stage(int number)
     {
         MainManager.mainManager.nowStageNum = number - 1;
-        Host.LoadScene(2);
+        Load(2);
         Host.RunSeconds(0.5f);
         return MyGameManager.gameManager;
     }

@@ -22,7 +22,7 @@ public class LaunchTests
         Assert.Equal(id, (string)server["Users"][0]["generateId"]);
         var histories = server["Histories"].AsArray();
         Assert.Contains(histories, h => (string)h["path"] == "user/insert_install_info" && (string)h["referrer_string"] == "-1");
-        Assert.Contains(histories, h => (string)h["path"] == "history/insertCommonHistory" && (string)h["type"] == "2" && (string)h["string01"] == id && (string)h["string02"] == "-1");
+        Assert.Single(histories, h => (string)h["path"] == "history/insertCommonHistory" && (string)h["type"] == "2" && (string)h["string01"] == id && (string)h["string02"] == "-1");
         Assert.Contains(histories, h => (string)h["path"] == "history/updateUserDailyHistory");
     }
 
@@ -45,17 +45,20 @@ public class LaunchTests
     }
 
     [Fact]
-    public void LoginWithAnUnknownIdRegistersAgain()
+    public void LoginWithAnUnknownIdRegistersAgainAndSendsTheStoredReferrer()
     {
         string data = Launcher.NewFolder();
         Directory.CreateDirectory(Launcher.Files(data));
         File.WriteAllText(Path.Combine(Launcher.Files(data), "GenerateId.txt"), "unknown");
+        File.WriteAllText(Path.Combine(Launcher.Files(data), "PlayerPrefs.txt"), "referrer\tutm_source%3Dads\n");
 
         Launcher.Run(data, "quit");
 
         string id = File.ReadAllText(Path.Combine(Launcher.Files(data), "GenerateId.txt"));
         Assert.NotEqual("unknown", id);
-        Assert.Equal(id, (string)Launcher.Server(data)["Users"][0]["generateId"]);
+        var server = Launcher.Server(data);
+        Assert.Equal(id, (string)server["Users"][0]["generateId"]);
+        Assert.Single(server["Histories"].AsArray(), h => (string)h["type"] == "2" && (string)h["string02"] == "utm_source=ads");
     }
 
     [Fact]

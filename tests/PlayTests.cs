@@ -5,6 +5,12 @@ using Xunit;
 /// <summary>Playing a stage and its result, in the shared in-process session.</summary>
 public class PlayTests
 {
+    static bool Failed(MyGameManager game)
+    {
+        ResultLayout result = game.layoutManager.resultLayout;
+        return result.gameObject.activeSelf && result.resultTypeImage.sprite == result.resultTypeSprite[2];
+    }
+
     static float Z(MyGameManager game) { return game.playerManager.transform.position.z; }
 
     [Fact]
@@ -23,12 +29,12 @@ public class PlayTests
     [Fact]
     public void HittingAWallEndsInAGameOver()
     {
-        Game.Stage(1);
+        var game = Game.Stage(1);
         Game.Press("right 0.4");
         string screen = Game.Press("wait 6");
 
         Assert.Contains("Score: 0\n", screen);
-        Assert.Contains("buttons: invincible title left right retry back rate plus settings", screen);
+        Assert.True(Failed(game));
     }
 
     [Fact]
@@ -48,9 +54,9 @@ public class PlayTests
     {
         var game = Game.Stage(3);
         Game.Press("left 0.1");
-        string screen = Game.Press("wait 5");
+        Game.Press("wait 5");
 
-        Assert.Contains("buttons: invincible title left right retry back rate plus settings", screen);
+        Assert.True(Failed(game));
         Assert.True(Vector3.Distance(game.playerManager.transform.position, game.playerManager.transform.parent.position) > 7);
     }
 
@@ -130,7 +136,7 @@ public class PlayTests
     public void LockedStagesDoNotStart()
     {
         PrefsManager.SavePlayCountNum(1);
-        Host.LoadScene(1);
+        Game.Load(1);
         Host.RunSeconds(1f);
 
         Assert.Contains("--- StageSelect ---", Game.Press("stage 20"));
