@@ -32,6 +32,12 @@ public class FeatureTests
         Assert.Contains("nameText: Ace\n", Program.Screen());
         Assert.Equal("Ace", RankingManager.UserName);
         Assert.Contains("YourRank: Ace | 1th\n", Game.Press("name"));
+
+        RankingService.InsertRankingDebug("rival", "Rival", 999, 0, 0, 0, 0, 0, null, null, null);
+        string ranked = Game.Press("high");
+        Assert.Contains("YourRank: Ace | 2th\n", ranked);
+        Assert.Contains("numberText: 1th\nscoreText: 999\nnameText: Rival\n", ranked);
+        Assert.Contains("numberText: 2th\n", ranked);
         Assert.DoesNotContain("RankingTitle", Game.Press("ranking"));
     }
 
