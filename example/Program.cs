@@ -77,7 +77,7 @@ public static class Program
                 Host.RunSeconds(float.TryParse(argument, out seconds) ? seconds : 1f);
                 return;
         }
-        var button = Scenes.Buttons.FirstOrDefault(b => b.Name == command && Visible(b.Object));
+        var button = Scenes.Buttons.FirstOrDefault(b => b.Name == command && Host.Shown(b.Object));
         if (button == null)
         {
             Console.WriteLine("(no button '" + command + "' on this screen)");
@@ -87,19 +87,12 @@ public static class Program
         Host.RunSeconds(Settle);
     }
 
-    /// <summary>Shown: active, and not scaled to nothing.</summary>
-    static bool Visible(GameObject go)
-    {
-        Vector3 scale = go.transform.lossyScale;
-        return go.activeInHierarchy && Math.Abs(scale.x) > 1e-3f && Math.Abs(scale.y) > 1e-3f;
-    }
-
     public static string Screen()
     {
         var screen = new StringBuilder("--- " + Host.LoadedLevelName + " ---\n");
         foreach (UnityEngine.UI.Text text in Host.ActiveTexts())
             if (text.text.Length > 0) screen.Append(text.name + ": " + text.text.Replace("\n", " | ") + "\n");
-        screen.Append("buttons: " + string.Join(" ", Scenes.Buttons.Where(b => Visible(b.Object)).Select(b => b.Name).Distinct()) + "\n");
+        screen.Append("buttons: " + string.Join(" ", Scenes.Buttons.Where(b => Host.Shown(b.Object)).Select(b => b.Name).Distinct()) + "\n");
         return screen.ToString();
     }
 

@@ -136,7 +136,7 @@ public class FeatureTests
         var replay = new GameObject("Replay").AddComponent<PlayerRecordManager>();
         replay.recordPlay = true;
         replay.shadowData = run;
-        typeof(PlayerRecordManager).GetField("recordPlayer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(replay, game.playerManager);
+        Scenes.Set(replay, "recordPlayer", game.playerManager);
         Host.RunSeconds(0.1f);
 
         foreach (string expected in new[] { first, second, third, fourth })

@@ -31,7 +31,7 @@ public class ServiceTests
     public void DialogsJudgeTheVersionAndTheStage()
     {
         var dialog = new GameObject("StageDialog").AddComponent<ServerDataDialogStage>();
-        typeof(ServerDataDialogStage).GetField("stage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dialog, 3);
+        Scenes.Set(dialog, "stage", 3);
 
         Assert.True(dialog.JudgeDialogIfType(DialogIfType.VersionUp, 2, 0, DialogIncentiveType.Test, 0));
         Assert.False(dialog.JudgeDialogIfType(DialogIfType.VersionUp, 1, 0, DialogIncentiveType.Test, 0));

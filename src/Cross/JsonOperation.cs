@@ -25,7 +25,6 @@ namespace Cross
             this.pairs = pairs ?? new object[0];
         }
 
-        public string Url { get { return url; } }
         public string Text { get; private set; }
         public string Error { get; private set; }
 

@@ -88,21 +88,17 @@ namespace UnityEngine
     {
         public Collision(Collider collider) { this.collider = collider; }
         public Collider collider { get; private set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class ParticleSystem : Component
     {
         public float startSize = 1f;
-        public int emitted;
-        public void Emit(int count) { emitted += count; }
+        public void Emit(int count) { }
     }
 
     public class Material : Object
     {
         public readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
     }
@@ -120,7 +116,7 @@ namespace UnityEngine
         public int height { get; protected set; }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture2D : Texture
     {
@@ -162,12 +158,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot;
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     /// <summary>Plain: no Java runs here, calls answer their type's default and object results are plain objects.</summary>

@@ -22,7 +22,6 @@ namespace UnityEngine
         static float fixedAccumulator;
         internal static bool building;
 
-        public static int LoadedLevel { get; private set; }
         public static string LoadedLevelName { get; private set; }
         /// <summary>Set once the game asks to quit (Application.Quit).</summary>
         public static bool QuitRequested { get; internal set; }
@@ -43,7 +42,6 @@ namespace UnityEngine
             int index = level is int ? (int)level : scenes.First(s => s.Value.Key == (string)level).Key;
             foreach (GameObject go in roots.ToArray()) if (!go.kept) Destroy(go);
             var before = new HashSet<GameObject>(roots);
-            LoadedLevel = index;
             LoadedLevelName = scenes[index].Key;
             building = true;
             try { scenes[index].Value(); }
@@ -106,12 +104,14 @@ namespace UnityEngine
         public static IEnumerable<UI.Text> ActiveTexts()
         {
             foreach (GameObject go in AllObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                Vector3 s = go.transform.lossyScale;
-                if (Math.Abs(s.x) < 1e-3f || Math.Abs(s.y) < 1e-3f) continue;
-                foreach (Component c in go.components) if (c is UI.Text t && t.enabled && !t.destroyed) yield return t;
-            }
+                if (Shown(go)) foreach (Component c in go.components) if (c is UI.Text t && t.enabled && !t.destroyed) yield return t;
+        }
+
+        /// <summary>Drawn: active, and not scaled to nothing.</summary>
+        public static bool Shown(GameObject go)
+        {
+            Vector3 s = go.transform.lossyScale;
+            return go.activeInHierarchy && Math.Abs(s.x) >= 1e-3f && Math.Abs(s.y) >= 1e-3f;
         }
 
         internal static IEnumerable<GameObject> AllObjects()

@@ -111,17 +111,6 @@ namespace UnityEngine
             foreach (Component c in components) if (!c.destroyed && c is T) return c as T;
             return null;
         }
-        public T GetComponentInChildren<T>() where T : class
-        {
-            T found = GetComponent<T>();
-            if (found != null) return found;
-            foreach (Transform child in transformValue.children)
-            {
-                found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return null;
-        }
     }
 
     public class Component : Object
@@ -131,7 +120,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 
         internal bool awoken, started;
         internal virtual bool Enabled { get { return true; } }
@@ -177,7 +165,6 @@ namespace UnityEngine
         }
         public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => ReferenceEquals(c.root, routine)); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time }); }
         public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
