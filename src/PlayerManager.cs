@@ -117,6 +117,7 @@ public class PlayerManager : MonoBehaviour {
 
     public void ColorUpDate()
     {
+        ballMesh.material = ballColorMaterials[MainManager.mainManager.nowSelectPlayerColor];
     }
 
     public void RotateTubeHead(float direction)

@@ -171,7 +171,7 @@ public class RankingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Total tab: uses the locally stored total for the own score and the total field for the rows.
+    /// Total tab: uses the main manager's kept total for the own score and the total field for the rows.
     /// </summary>
     public void GenerateItemTotal()
     {
@@ -190,7 +190,7 @@ public class RankingManager : MonoBehaviour
         }
 
         bool rankInFlg = false;
-        userScoreText.text = TotatlScore.ToString();
+        userScoreText.text = MainManager.mainManager.untilAllGetCoin.ToString();
 
         if (rankingItemList != null || rankingItemList.Count != 0)
         {

@@ -12,6 +12,9 @@ public class FeatureTests
 {
     static string StageSelectWithRanking()
     {
+        Game.Stage(1);
+        Game.Press("right 0.1");
+        Game.Press("wait 6");
         PrefsManager.SavePlayCountNum(1);
         Game.Load(1);
         Host.RunSeconds(1f);
@@ -26,7 +29,10 @@ public class FeatureTests
         Assert.Contains("numberText: 1th\n", screen);
         Assert.Matches("YourRank: (YOU|Ace) \\| 1th", screen);
 
-        Assert.Contains("RankingTitle: TOTALSCORE RANKING\n", Game.Press("total"));
+        Assert.True(MainManager.mainManager.untilAllGetCoin > 0);
+        string total = Game.Press("total");
+        Assert.Contains("RankingTitle: TOTALSCORE RANKING\n", total);
+        Assert.Contains("YourScore: " + MainManager.mainManager.untilAllGetCoin + "\n", total);
         Assert.Contains("RankingTitle: COMBO RANKING\n", Game.Press("combo"));
         Assert.Contains("YourRank: Ace | 1th\n", Game.Press("name Ace"));
         Assert.Contains("nameText: Ace\n", Program.Screen());
@@ -49,6 +55,8 @@ public class FeatureTests
         Game.Press("colour 3");
         Assert.Equal(3, PlayerPrefs.GetInt("PlayerColor"));
         Assert.Equal(3, MainManager.mainManager.nowSelectPlayerColor);
+        Assert.Equal(new[] { false, false, false, true }, Toggles().Select(t => t.isOn));
+        AssertBallIsColour(3);
 
         Game.Press("sound");
         Assert.False(SoundManager.soundManager.playSound);
@@ -57,7 +65,16 @@ public class FeatureTests
         Assert.True(SoundManager.soundManager.playSound);
         Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
         Game.Stage(1);
-        Assert.True(Game.Field<UnityEngine.UI.Toggle[]>(UnityEngine.Object.FindObjectOfType<SettingManager>(), "playerColorToggles")[3].isOn);
+        Assert.True(Toggles()[3].isOn);
+        AssertBallIsColour(3);
+    }
+
+    static UnityEngine.UI.Toggle[] Toggles() { return Game.Field<UnityEngine.UI.Toggle[]>(UnityEngine.Object.FindObjectOfType<SettingManager>(), "playerColorToggles"); }
+
+    static void AssertBallIsColour(int colour)
+    {
+        PlayerManager player = MyGameManager.gameManager.playerManager;
+        Assert.Same(Game.Field<Material[]>(player, "ballColorMaterials")[colour], Game.Field<MeshRenderer>(player, "ballMesh").material);
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class LaunchTests
         string data = Launcher.NewFolder();
         var run = Launcher.Run(data, "quit");
 
-        Assert.StartsWith("--- Game ---\nTitle: TUBE RUNNER\nTapText: TAP TO START\nbuttons: start rate plus help", run.Out);
+        Assert.StartsWith("--- Game ---\nTitle: TUBE RUNNER\nTapText: TAP TO START\nNotice", run.Out);
         string id = File.ReadAllText(Path.Combine(Launcher.Files(data), "GenerateId.txt"));
         var server = Launcher.Server(data);
         Assert.Equal(id, (string)server["Users"][0]["generateId"]);

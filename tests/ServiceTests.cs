@@ -11,20 +11,17 @@ using Xunit;
 public class ServiceTests
 {
     [Fact]
-    public void AVersionUpNoticeShowsBelowItsVersionAndItsButtonsAct()
+    public void ALaunchShowsTheServersVersionUpNoticeAndItsButtonsAct()
     {
-        UserData.VersionCode = 0;
-        try
-        {
-            Game.Load(3);
-            string screen = Game.Press("wait 0.2");
-            Assert.Contains("NoticeTitle: Version up\nNoticeMessage: A new version is out.\nNoticeLeft: Later\nNoticeCenter: Update\n", screen);
-            Assert.Contains("OpenURL https://store.example/apps/tube-runner", Game.Log(() => Game.Press("update")));
-            Assert.DoesNotContain("Notice", Program.Screen());
-        }
-        finally { UserData.VersionCode = 1; }
-        Game.Load(3);
-        Assert.DoesNotContain("Notice", Game.Press("wait 0.2"));
+        var run = Launcher.Run(Launcher.NewFolder(), "later", "start", "back", "update", "quit");
+        string[] screens = run.Out.Split("> ");
+
+        string notice = "NoticeTitle: Version up\nNoticeMessage: A new version is out.\nNoticeLeft: Later\nNoticeCenter: Update\nbuttons: start rate plus help later update\n";
+        Assert.Contains(notice, screens[0]);
+        Assert.DoesNotContain("Notice", screens[1]);
+        Assert.Contains(notice, screens[3]);
+        Assert.DoesNotContain("Notice", screens[4]);
+        Assert.Single(run.Log.Split('\n'), l => l.Contains("OpenURL https://store.example/apps/tube-runner"));
     }
 
     [Fact]
@@ -52,7 +49,7 @@ public class ServiceTests
         Host.RunSeconds(1f);
         status.Resume();
         Host.RunSeconds(1.25f);
-        status.Finish(Cross.WebService.Service.StageResultType.Success, 5, 2, 9, 4, 1, null, null, null, null, null, null, null, null, null, null, null);
+        status.Finish(Cross.WebService.Service.StageResultType.Success, 5, 2, 9, 4, 1, 11, 12, 13, 14, 15, 16, 17, 18, null, null, null);
         status.Interruption();
         status.Play(7, 2);
         UnityEngine.Object.Destroy(go);
@@ -63,7 +60,20 @@ public class ServiceTests
         Assert.Equal(new[] { "7", "2", "2", "0", "1", "0" }, new[] { play["stageId"], play["stageVer"], play["playTime"], play["int01"], play["int02"], play["int03"] });
         var common = sent.Single(h => h["path"] == "history/insertCommonHistory");
         Assert.Equal(new[] { "1", "7", "2", "1", "2", "5", "1" }, new[] { common["type"], common["int01"], common["int02"], common["int03"], common["int06"], common["int10"], common["int14"] });
+        Assert.Equal(new[] { "11", "12", "13", "14", "15", "16", "17", "18" }, Enumerable.Range(17, 8).Select(i => common["int" + i]));
         Assert.Single(sent, h => h["path"] == "history/addStageHistoryPlay" && h["resultType"] == "3");
+    }
+
+    [Fact]
+    public void AnIntUpdateIsKeptOnTheUser()
+    {
+        Cross.JsonOperation answer = null;
+        Cross.WebService.Service.UpdateInt03(42, jo => answer = jo, null, null);
+        Host.RunFrames(1);
+
+        Assert.True(answer.GetJson<User>().status);
+        var user = Launcher.Server(Game.Data)["Users"].AsArray().Single(u => (string)u["generateId"] == Utility.GenerateId);
+        Assert.Equal("42", (string)user["int03"]);
     }
 
     [Fact]

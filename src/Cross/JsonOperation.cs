@@ -42,7 +42,8 @@ namespace Cross
                 if (pairs[i + 1] != null) form.AddField(pairs[i].ToString(), pairs[i + 1].ToString());
             }
 
-            WWW www = new WWW(JsonManager.ServerUrl(url), form);
+            string address = JsonManager.ServerUrl(url);
+            WWW www = new WWW(address, form);
             yield return www;
 
             Error = www.error;
@@ -53,7 +54,7 @@ namespace Cross
             }
             else
             {
-                Debug.LogWarning("JsonOperation " + url + " : " + Error);
+                Debug.LogWarning("JsonOperation " + address + " : " + Error);
                 if (failure != null) failure(this);
             }
             if (@finally != null) @finally(this);

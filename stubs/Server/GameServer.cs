@@ -134,6 +134,10 @@ namespace GameServerStandIn
                 case "user/updateUserName":
                     if (user != null) user["userName"] = Get(form, "userName");
                     return UserAnswer(user);
+                case string update when update.StartsWith("user/updateInt"):
+                    string key = "int" + update.Substring("user/updateInt".Length);
+                    if (user != null) user[key] = Get(form, key);
+                    return UserAnswer(user);
                 case "main/loadMain":
                     var ids = (Get(form, "id") ?? string.Empty).Split('_', StringSplitOptions.RemoveEmptyEntries);
                     return Ok("data", new JsonArray(data["main"].AsArray().Where(r => ids.Length == 0 || ids.Contains(r["id"].ToString())).Select(r => r.DeepClone()).ToArray()));
