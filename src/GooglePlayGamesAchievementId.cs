@@ -20,12 +20,12 @@ public enum GooglePlayGamesAchievementId
 	/// ユーザー別ステージクリア＿50回。
 	/// </summary>
 	[EnumLabel("ACHIEVEMENT_ID_USER_STAGE_CLEAR_50")]
-	UserStageClear50	= 50,
+	UserStageClear50	= 101,
 	/// <summary>
 	/// ユーザー別ステージクリア＿100回。
 	/// </summary>
 	[EnumLabel("ACHIEVEMENT_ID_USER_STAGE_CLEAR_100")]
-	UserStageClear100	= 100,
+	UserStageClear100	= 102,
 	/// <summary>
 	/// 【テスト用】ユーザー別ステージを作ってね。。
 	/// </summary>

@@ -115,6 +115,8 @@ public class LoginTimer : MonoBehaviour
     }
 
     private float time;
+    // Whole seconds of this session already added to OneLoginSecond.
+    private int counted;
 
     void Update()
     {
@@ -124,16 +126,17 @@ public class LoginTimer : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        // Adds the whole session time on each pause and again on quit, so a pause then quit counts
-        // the time more than once.
-        OneLoginSecond += Mathf.FloorToInt(time);
+        // Adds only the session time since the last pause, resume or quit.
+        OneLoginSecond += Mathf.FloorToInt(time) - counted;
+        counted = Mathf.FloorToInt(time);
 
         PlayerPrefs.Save();
     }
 
     void OnApplicationPause(bool pause)
     {
-        OneLoginSecond += Mathf.FloorToInt(time);
+        OneLoginSecond += Mathf.FloorToInt(time) - counted;
+        counted = Mathf.FloorToInt(time);
 
         PlayerPrefs.Save();
     }

@@ -62,7 +62,7 @@ public class PlayerManager : MonoBehaviour {
 
     void Start()
     {
-        // Captured before any boost changes speed. Boost always ends by restoring this value.
+        // Captured before any boost changes speed. A boost that runs to its end restores this value.
         defaultSpeed = speed;
 
         ColorUpDate();
@@ -221,8 +221,8 @@ public class PlayerManager : MonoBehaviour {
                 return;
             }
 
-            StopCoroutine(Fall());
-            StartCoroutine(Fall());
+            StopCoroutine("Fall");
+            StartCoroutine("Fall");
         }
         else if (collider.tag == "Boost")
         {
@@ -445,7 +445,7 @@ public class PlayerManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Setting dead stops steering, bullet spawning and further collision handling.
+    /// Setting dead stops steering, bullet spawning and further collision handling; a running boost stops too.
     /// </summary>
     void Death()
     {
@@ -456,6 +456,8 @@ public class PlayerManager : MonoBehaviour {
         SoundManager.soundManager.SEPlay((int)SE_TYPE.crush);
 
         dead = true;
+
+        StopCoroutine("Boost");
 
         StartCoroutine(DeathSlowMotion());
     }

@@ -60,7 +60,7 @@ public class PlayerRecordManager : MonoBehaviour {
                 {
                     string[] info = commands[i].Split(',');
 
-                    records.Add(new ActionInfo(float.Parse(info[1]), info[0]));
+                    records.Add(new ActionInfo(float.Parse(info[1], System.Globalization.CultureInfo.InvariantCulture), info[0]));
                 }
             }
         }

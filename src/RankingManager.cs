@@ -42,6 +42,9 @@ public class RankingManager : MonoBehaviour
     [SerializeField]
     private InputField inputField;
 
+    // Counts the board loads; an answer to an older load than the last is dropped.
+    private int request;
+
     public static int TotatlScore
     {
         get
@@ -72,13 +75,13 @@ public class RankingManager : MonoBehaviour
 
     public void NameSet()
     {
-        // Empty input is ignored. The name is saved locally, sent, and the board reloaded.
+        // Empty input is ignored. The name is saved locally, sent, and the board reloaded once the
+        // update is answered.
         if (inputField.text.Length > 0)
         {
             UserName = inputField.text;
-            Cross.WebService.RankingService.UpdateName(inputField.text, null, null, null);
             // Always jumps back to the best score tab, whichever tab is open.
-            GenerateItemHigh();
+            Cross.WebService.RankingService.UpdateName(inputField.text, null, null, jo => GenerateItemHigh());
             inputField.text = string.Empty;
         }
     }
@@ -116,10 +119,11 @@ public class RankingManager : MonoBehaviour
             rankingItemList = new List<RankingItem>();
         }
 
+        int thisRequest = ++request;
         Cross.WebService.RankingService.LoadRankingScore(m =>
         {
             // A null first row hides the whole board even when later rows exist.
-            if (m == null || m.list.Length == 0 || m.list[0] == null)
+            if (thisRequest != request || m == null || m.list.Length == 0 || m.list[0] == null)
             {
                 return;
             }
@@ -201,9 +205,10 @@ public class RankingManager : MonoBehaviour
             rankingItemList = new List<RankingItem>();
         }
 
+        int thisRequest = ++request;
         Cross.WebService.RankingService.LoadRankingTotal(m =>
         {
-            if (m == null || m.list.Length == 0 || m.list[0] == null)
+            if (thisRequest != request || m == null || m.list.Length == 0 || m.list[0] == null)
             {
                 return;
             }
@@ -281,9 +286,10 @@ public class RankingManager : MonoBehaviour
             rankingItemList = new List<RankingItem>();
         }
 
+        int thisRequest = ++request;
         Cross.WebService.RankingService.LoadRankingInt01(m =>
         {
-            if (m == null || m.list.Length == 0 || m.list[0] == null)
+            if (thisRequest != request || m == null || m.list.Length == 0 || m.list[0] == null)
             {
                 return;
             }

@@ -40,12 +40,12 @@ public class ScreenShotButton : MonoBehaviour
         }
     }
 
-    // 絶対パス
+    // 絶対パス: on Android the pictures folder, elsewhere the capture path itself
     private string AbsolutePath
     {
         get
         {
-            return AbsoluteFolderPath + "/" + fileName;
+            return Application.platform == RuntimePlatform.Android ? AbsoluteFolderPath + "/" + fileName : path;
         }
     }
 

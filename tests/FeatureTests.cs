@@ -33,6 +33,12 @@ public class FeatureTests
         string total = Game.Press("total");
         Assert.Contains("RankingTitle: TOTALSCORE RANKING\n", total);
         Assert.Contains("YourScore: " + MainManager.mainManager.untilAllGetCoin + "\n", total);
+        var rankings = UnityEngine.Object.FindObjectOfType<RankingManager>();
+        int rows = Game.Field<System.Collections.Generic.List<RankingItem>>(rankings, "rankingItemList").Count;
+        rankings.GenerateItemHigh();
+        rankings.GenerateItemTotal();
+        Host.RunFrames(2);
+        Assert.Equal(rows, Game.Field<System.Collections.Generic.List<RankingItem>>(rankings, "rankingItemList").Count);
         Assert.Contains("RankingTitle: COMBO RANKING\n", Game.Press("combo"));
         Assert.Contains("YourRank: Ace | 1th\n", Game.Press("name Ace"));
         Assert.Contains("nameText: Ace\n", Program.Screen());
@@ -154,7 +160,10 @@ public class FeatureTests
         replay.recordPlay = true;
         replay.shadowData = run;
         Scenes.Set(replay, "recordPlayer", game.playerManager);
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         Host.RunSeconds(0.1f);
+        System.Globalization.CultureInfo.CurrentCulture = culture;
 
         foreach (string expected in new[] { first, second, third, fourth })
         {

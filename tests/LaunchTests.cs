@@ -14,8 +14,9 @@ public class LaunchTests
     public void FirstLaunchShowsTheTitleRegistersAndReportsTheInstall()
     {
         string data = Launcher.NewFolder();
-        var run = Launcher.Run(data, "quit");
+        var run = Launcher.Run(data, "wait 3", "quit");
 
+        Assert.Contains("OneLoginSecondSave\t3\n", File.ReadAllText(Path.Combine(Launcher.Files(data), "PlayerPrefs.txt")));
         Assert.StartsWith("--- Game ---\nTitle: TUBE RUNNER\nTapText: TAP TO START\nNotice", run.Out);
         string id = File.ReadAllText(Path.Combine(Launcher.Files(data), "GenerateId.txt"));
         var server = Launcher.Server(data);

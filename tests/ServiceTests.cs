@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Cross.Android;
@@ -52,16 +53,20 @@ public class ServiceTests
         status.Finish(Cross.WebService.Service.StageResultType.Success, 5, 2, 9, 4, 1, 11, 12, 13, 14, 15, 16, 17, 18, null, null, null);
         status.Interruption();
         status.Play(7, 2);
+        status.Finish(Cross.WebService.Service.StageResultType.Failure, "two", "three", null, null, null, null, null, null, null, null, null, null, null, null, null, null,
+            null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+        status.Play(7, 2);
         UnityEngine.Object.Destroy(go);
         Host.RunFrames(2);
 
         var sent = Game.Server.Histories.Skip(before).ToList();
         var play = sent.Single(h => h["path"] == "history/addStageHistoryPlay" && h["resultType"] == "1");
         Assert.Equal(new[] { "7", "2", "2", "0", "1", "0" }, new[] { play["stageId"], play["stageVer"], play["playTime"], play["int01"], play["int02"], play["int03"] });
-        var common = sent.Single(h => h["path"] == "history/insertCommonHistory");
+        var common = sent.Single(h => h["path"] == "history/insertCommonHistory" && h["int03"] == "1");
         Assert.Equal(new[] { "1", "7", "2", "1", "2", "5", "1" }, new[] { common["type"], common["int01"], common["int02"], common["int03"], common["int06"], common["int10"], common["int14"] });
         Assert.Equal(new[] { "11", "12", "13", "14", "15", "16", "17", "18" }, Enumerable.Range(17, 8).Select(i => common["int" + i]));
         Assert.Single(sent, h => h["path"] == "history/addStageHistoryPlay" && h["resultType"] == "3");
+        Assert.Single(sent, h => h["path"] == "history/insertCommonHistory" && h.GetValueOrDefault("string02") == "two" && h.GetValueOrDefault("string03") == "three");
     }
 
     [Fact]
@@ -86,6 +91,7 @@ public class ServiceTests
         Assert.False(GooglePlayGamesManager.googlePlaySignIn);
         Assert.IsType<PlayGamesPlatform>(Social.Active);
         Assert.Contains("Play Games score 12 for board: not signed in", Game.Log(() => GooglePlayGamesManager.GooglePlayScoreSet(12, "board")));
+        Assert.Equal(new[] { "UserStageClear50", "UserStageClear100" }, new[] { GooglePlayGamesAchievementId.UserStageClear50.ToString(), GooglePlayGamesAchievementId.UserStageClear100.ToString() });
         GooglePlayGamesManager.SignOut();
         Assert.False(GooglePlayGamesManager.googlePlaySignIn);
     }

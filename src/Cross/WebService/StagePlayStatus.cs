@@ -155,8 +155,8 @@ public abstract class StagePlayStatus : MonoBehaviour
 	{
 		Service.InsertCommonHistory(	1,
 										Utility.GenerateId,
-										null,
-										null,
+										string02,
+										string03,
 										stageId,
 										stageVer,
 										int03,
